@@ -44,7 +44,7 @@ public class Type : MonoBehaviour
 
     public void Back()
     {
-        
+        Application.LoadLevel(0);
     }
 
 }

@@ -74,6 +74,7 @@ public class dinoaa : MonoBehaviour {
                     // Queued on every frame in range, so damage goes on for two seconds after
                     // leaving range.
                     Invoke("shoot", 2f);
+                    PLAYERDEATHSOUND.isatacking = true;
                     // Turns a fraction of the remaining angle each frame, e.g. 9/60 = 0.15 at 60
                     // fps.
                     dino.rotation = Quaternion.Slerp(dino.rotation, Quaternion.LookRotation(player.position - dino.position), Time.deltaTime * 9);
