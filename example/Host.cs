@@ -155,7 +155,7 @@ public static class Host
         var follower = Enemy("follower", new Vector3(30, 0, 0));
         var chase = follower.AddComponent<navmesh>();
         chase.target = player.transform;
-        chase.agent = follower.AddComponent<NavMeshAgent>();
+        follower.AddComponent<NavMeshAgent>(); // navmesh.Start fetches it
     }
 
     static void Dino(string name, float z, Transform player, Texture blood, Slider health)

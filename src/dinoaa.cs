@@ -130,7 +130,7 @@ public class dinoaa : MonoBehaviour {
         if (Time.time > nextfire)
         {
             
-            nextfire = Time.time + nextfire;
+            nextfire = Time.time + fireRate;
 
         }
 

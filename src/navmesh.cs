@@ -12,7 +12,7 @@ public class navmesh : MonoBehaviour
 
     void Start()
     {
-        agent.GetComponent<NavMeshAgent>();
+        agent = GetComponent<NavMeshAgent>();
     }
 
 
