@@ -164,9 +164,9 @@ public class gamecontroler : MonoBehaviour
             freakcontroller.SetActive(false);
             // The scene name becomes the PlayerPrefs key. levelselection reads "level1" to
             // "level7", so level scenes must carry those names for unlocking to work.
-            string lvel = Application.loadedLevelName;
-            print(lvel);
-            PlayerPrefs.SetInt(lvel, 1);
+            string levelName = Application.loadedLevelName;
+            print(levelName);
+            PlayerPrefs.SetInt(levelName, 1);
             AudioListener.pause = true;
             ispause = false;
 

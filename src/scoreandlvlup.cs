@@ -24,9 +24,9 @@ public class scoreandlvlup : MonoBehaviour
     /// </summary>
     void Update()
     {
-        GameObject[] use = GameObject.FindGameObjectsWithTag("enemy");
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
 
-        if (use.Length == 0)
+        if (enemies.Length == 0)
         {
             lvlcompleted.SetActive(true);
 
