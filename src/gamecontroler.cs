@@ -76,15 +76,15 @@ public class gamecontroler : MonoBehaviour
     void Update()
     {
         targettext();
-        // In menucontroler, isaudio true means sound is muted. The pause, game-over and clear
-        // blocks below still force the listener paused in the same frame.
-        if (menucontroler.isaudio == true)
+        // Follows the menu's mute switch. The pause, game-over and clear blocks below still force
+        // the listener paused in the same frame.
+        if (menucontroler.ismuted == true)
         {
 
 
             AudioListener.pause = true;
         }
-        if (menucontroler.isaudio == false)
+        if (menucontroler.ismuted == false)
         {
 
 

@@ -6,10 +6,9 @@ public class menucontroler : MonoBehaviour
     public GameObject menubox;
     public GameObject help;
     /// <summary>
-    /// isaudio is static so it outlives the menu scene, and gamecontroler reads it every frame.
-    /// true means muted.
+    /// ismuted is static so it outlives the menu scene, and gamecontroler reads it every frame.
     /// </summary>
-    public static bool isaudio;
+    public static bool ismuted;
     public AudioClip crash1;
     /// <summary>
     /// True while the settings panel is open. It decides what Escape does.
@@ -68,13 +67,13 @@ public class menucontroler : MonoBehaviour
 
             }
         }
-        if (isaudio == true)
+        if (ismuted == true)
         {
 
 
             AudioListener.pause = true;
         }
-        if (isaudio == false)
+        if (ismuted == false)
         {
 
 
@@ -106,18 +105,18 @@ public class menucontroler : MonoBehaviour
         menubox.SetActive(true);
     }
     /// <summary>
-    /// This sets isaudio to false because isaudio means muted, so false turns sound on.
+    /// This clears ismuted, which turns sound back on.
     /// </summary>
     public void audioon()
     {
         PlayAudioClip(crash1, transform.position, 2.0f);
-        isaudio = false;
+        ismuted = false;
     }
     public void audioff()
     {
 
         // true makes this script and gamecontroler pause the AudioListener every frame.
-        isaudio = true;
+        ismuted = true;
         PlayAudioClip(crash1, transform.position, 2.0f);
     }
     public void settings()

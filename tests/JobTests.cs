@@ -15,7 +15,7 @@ public class JobTests
     static void Open(int scene, params string[] commands)
     {
         PlayerPrefs.file = Path.GetTempFileName();
-        menucontroler.isaudio = false;
+        menucontroler.ismuted = false;
         PLAYERDEATHSOUND.isatacking = false;
         Time.timeScale = 1;
         Engine.quit = false;
