@@ -35,7 +35,7 @@ public class Type : MonoBehaviour
         foreach (char letter in text.ToCharArray())
         {
             txtStory.text += letter;
-            yield return new WaitForSeconds(0.03f);;
+            yield return new WaitForSeconds(0.03f);
         }
 
         audioSource.mute = true;

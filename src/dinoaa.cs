@@ -92,7 +92,7 @@ public class dinoaa : MonoBehaviour {
                     // localSpeed is units per second along the dino's own forward axis.
                     var forward = dino.TransformDirection(0, 0, localSpeed);
 
-                    GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x,GetComponent<Rigidbody>().position.y,GetComponent<Rigidbody>().position.z) + forward * Time.deltaTime);
+                    GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + forward * Time.deltaTime);
                     dino.GetComponent<Animation>().Play(moveAnim.name);
 
                 }
@@ -115,7 +115,7 @@ public class dinoaa : MonoBehaviour {
 
         var forward = dino.TransformDirection(0, 0, localSpeed);
         dino.GetComponent<Animation>().Play(moveAnim.name);
-        GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + forward * Time.deltaTime);
+        GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + forward * Time.deltaTime);
 
         GetComponent<AudioSource>().PlayOneShot(attackSound,100);
     }
